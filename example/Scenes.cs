@@ -151,7 +151,7 @@ public static class Scenes {
         parking.OpenGateButton = Obj("OpenGateButton", active: false);
         Add<RouteControlScript>("RouteControl");
 
-        Obj("Arrow", tag: "Arrow");
+        Obj("Arrow", tag: "Arrow").AddComponent<ArrowScript>();
         Add<EventTrigger>("EventTrigger");
         mainCamera.AddComponent<Camera>();
         mainCamera.AddComponent<MouseOrbitScript>().target = bus.transform;

@@ -55,7 +55,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
 	}
 	public void unlockAllButtonClicked()
 	{
-		
+		InAppStore.instance.BuyProduct ("unlock_everything", OnPurchaseComplete);
 	}
 	public void UnLockEveryThing()
 	{

@@ -13,9 +13,9 @@ public class GameCompleteScript : MonoBehaviour
     public GameObject Loading;
     void OnEnable()
     {
-        // Runs each time the dialog is enabled and reads UnlockedLevel before either button raises
+        // Runs each time the dialog is enabled and reads CurrentLevel before either button raises
         // it. The cash bonus is added in the callback whatever the success flag says.
-        if (PlayerPrefs.GetInt("UnlockedLevel") == 1)
+        if (PlayerPrefs.GetInt("CurrentLevel") == 1)
         {
             Social.ReportProgress("YOUR_ACHIEVEMENT_ID_FIRST_LEVEL", 100.0f, (bool success) =>
             {
@@ -24,7 +24,7 @@ public class GameCompleteScript : MonoBehaviour
                 PlayerPrefs.SetInt("UserCash", userCash);
             });
         }
-        if (PlayerPrefs.GetInt("UnlockedLevel") == 15)
+        if (PlayerPrefs.GetInt("CurrentLevel") == 15)
         {
             Social.ReportProgress("YOUR_ACHIEVEMENT_ID_ALL_LEVELS", 100.0f, (bool success) =>
             {
@@ -41,13 +41,13 @@ public class GameCompleteScript : MonoBehaviour
         // ShowGameComplete set timeScale to 0. It must be 1 again before the coroutine, or
         // WaitForSeconds never ends.
         Time.timeScale = 1;
-        int currentLevel = PlayerPrefs.GetInt("UnlockedLevel", 1);
+        int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
-        // Home raises UnlockedLevel the same way, so either button counts the level as passed.
+        // Home raises CurrentLevel the same way, so either button moves on to the next level.
         currentLevel++;
 
-        PlayerPrefs.SetInt("UnlockedLevel", currentLevel);
-        // After level 15 this goes to the menu, and UnlockedLevel stays at 16.
+        PlayerPrefs.SetInt("CurrentLevel", currentLevel);
+        // After level 15 this goes to the menu, and CurrentLevel stays at 16.
         if (currentLevel <= 15)
         {
             Loading.SetActive(true);
@@ -63,7 +63,7 @@ public class GameCompleteScript : MonoBehaviour
     IEnumerator Next()
     {
         yield return new WaitForSeconds(2f);
-        int currentLevel = PlayerPrefs.GetInt("UnlockedLevel", 1);
+        int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
         // Scenes "Level1" to "Level15" must be in the build.
         Application.LoadLevel("Level" + currentLevel);
     }
@@ -72,11 +72,11 @@ public class GameCompleteScript : MonoBehaviour
     {
         UnityAdsHelper.instance.ShowAd();
         Time.timeScale = 1;
-        int currentLevel = PlayerPrefs.GetInt("UnlockedLevel", 1);
+        int currentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
         currentLevel++;
 
-        PlayerPrefs.SetInt("UnlockedLevel", currentLevel);
+        PlayerPrefs.SetInt("CurrentLevel", currentLevel);
 
         Loading.SetActive(true);
         StartCoroutine("Home");

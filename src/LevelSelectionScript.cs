@@ -35,7 +35,7 @@ public class LevelSelectionScript : MonoBehaviour {
         AdmobScript.instance.HideBannerView();
         AdsController.instance.ShowChartBoost();      
 
-        Application.LoadLevel("BusSelection");
+        Application.LoadLevel("Level" + (level + 1));
     }
 
 

@@ -64,7 +64,7 @@ public class MainMenuScriptNew : MonoBehaviour
     {        
         // ModeSelection 0 marks free mode; PlayButtonClicked stores 1.
         PlayerPrefs.SetInt("ModeSelection", 0);
-        Application.LoadLevel("Evnironment Selection");      
+        Application.LoadLevel("Environment Selection");      
     }
 
     public void PlayButtonClicked()
