@@ -46,7 +46,8 @@ Say("at the bus stop: meter " + busStop.parkingImage.fillAmount);
 EngineHost.Run(0.6f);
 Say("parked: bus at x " + bus.transform.position.x + " z " + bus.transform.position.z + ", parking camera " + busStop.ParkingCamera.activeSelf + ", open-door button " + busStop.OpenGateButton.activeSelf);
 busStop.DoorOpenButtonClicked();
-Board(busStop.transform);
+Say("passengers walking: " + busStop.transform.Find("Characters").GetChild(0).GetComponent<Animator>().GetBool("walk"));
+Scenes.Board(busStop.transform);
 Say("passengers boarded: " + ParkingPositionScript.PassengerCount + ", main camera " + busStop.MainCamera.activeSelf);
 Scenes.Exit(busStop.gameObject, bus);
 
@@ -59,7 +60,8 @@ EngineHost.Run(1.1f);
 Say("parked at the final stop, passengers out: " + finalStop.Characters.activeSelf);
 EngineHost.Run(1.5f);
 Say("1.5 s later the door is open, passengers out: " + finalStop.Characters.activeSelf);
-Board(finalStop.transform);
+Say("passengers walking: " + finalStop.Characters.transform.GetChild(0).GetComponent<Animator>().GetBool("walk"));
+Scenes.Board(finalStop.transform);
 Say("level complete: dialog " + game.GameCompleteDialog.activeSelf + ", cash won " + game.CompleteText.text + ", UserCash " + PlayerPrefs.GetInt("UserCash") + ", totalLevels " + PlayerPrefs.GetInt("totalLevels"));
 
 Say("click Next");
@@ -67,16 +69,6 @@ game.GameCompleteDialog.GetComponent<GameCompleteScript>().NextButtonClicked();
 EngineHost.Run(2);
 EngineHost.Frame();
 Say("CurrentLevel " + PlayerPrefs.GetInt("CurrentLevel") + ", objective shown, time scale " + Time.timeScale);
-
-// Each passenger walks to the bus's door trigger and is counted there.
-static void Board(Transform stop) {
-    Transform characters = stop.Find("Characters");
-    for (int i = 0; i < 3; i++) {
-        Say("passenger " + (i + 1) + " walking: " + characters.GetChild(i).GetComponent<Animator>().GetBool("walk"));
-        Scenes.Enter(stop.Find("Door").gameObject, characters.GetChild(i).gameObject);
-    }
-    EngineHost.Frame();
-}
 
 static void Say(string text) {
     Console.WriteLine("[" + Application.loadedLevelName + "] " + text);

@@ -26,6 +26,12 @@ public static class Scenes {
     public static void Enter(GameObject trigger, GameObject other) { trigger.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()); }
     public static void Exit(GameObject trigger, GameObject other) { trigger.SendMessage("OnTriggerExit", other.GetComponent<Collider>()); }
 
+    // The passengers' walk (the path plug-in's part): each reaches the stop's door trigger and is counted.
+    public static void Board(Transform stop) {
+        for (int i = 0; i < 3; i++) Enter(stop.Find("Door").gameObject, stop.Find("Characters").GetChild(i).gameObject);
+        EngineHost.Frame();
+    }
+
     static GameObject Obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged") {
         GameObject go = new GameObject(name) { tag = tag };
         if (parent != null) go.transform.SetParent(parent.transform);

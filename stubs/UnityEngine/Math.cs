@@ -48,7 +48,10 @@ namespace UnityEngine {
             }
         }
 
-        static float Degrees(double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
+        static float Degrees(double radians) {
+            float degrees = (float)((radians * 180 / Math.PI + 360) % 360);
+            return degrees < 360 ? degrees : 0;
+        }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) {
             return new Quaternion(
