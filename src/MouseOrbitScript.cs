@@ -62,15 +62,13 @@ public class MouseOrbitScript : MonoBehaviour {
 			// Lerp with lerpSpeed*deltaTime smooths motion; values of 1 or more per frame snap
 			// straight to the goal.
 			transform.rotation = Quaternion.Lerp (transform.rotation, rotation, lerpSpeed * Time.deltaTime);
-			transform.position = Vector3.Lerp (transform.transform.position, position, lerpSpeed * Time.deltaTime);
+			transform.position = Vector3.Lerp (transform.position, position, lerpSpeed * Time.deltaTime);
 		} else {
-			y = y;
-
 			y = ClampAngle (y, yMinLimit, yMaxLimit);
 			rotation = Quaternion.Euler (y, x, 0);
 			position = rotation * new Vector3 (0.0f, 0.0f, -distance) + target.position; 
 			transform.rotation = Quaternion.Lerp (transform.rotation, rotation, lerpSpeed * Time.deltaTime);
-			transform.position = Vector3.Lerp (transform.transform.position, position, lerpSpeed * Time.deltaTime);
+			transform.position = Vector3.Lerp (transform.position, position, lerpSpeed * Time.deltaTime);
 		}
 
 	
