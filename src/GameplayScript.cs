@@ -23,7 +23,7 @@ public class GameplayScript : MonoBehaviour {
     void Awake()
     {
         // The prefab must sit under a Resources folder for Resources.Load to find it.
-        GameObject selectedTrackObject = UnityEngine.Object.Instantiate(Resources.Load("SnowTerrain", typeof(GameObject))) as GameObject;
+        UnityEngine.Object.Instantiate(Resources.Load("SnowTerrain", typeof(GameObject)));
 
         checkPointCount = 0;
         PlayerPrefs.SetInt("CheckPointCount", checkPointCount);
